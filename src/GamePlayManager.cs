@@ -182,14 +182,13 @@ public class GamePlayManager : MonoBehaviour {
 
 	/// <summary>
 	/// Guns 1 and 2 are always selectable; 3 needs the level 5 flag and 4 the level 8 flag. A
-	/// locked gun still sets GunSlected, but leaves the saved "Gun" value and the buttons
-	/// unchanged.
+	/// locked gun leaves GunSlected, the saved "Gun" value and the buttons unchanged.
 	/// </summary>
 	public void GunSlection(int Guns){
-		GunSlected = Guns;
 		
 		if (Guns == 1) {
 			PlayerPrefs.SetInt("Gun",1);
+			GunSlected = Guns;
 			GunsButon[0].GetComponent<Button>().interactable=false;
 			GunsButon[1].GetComponent<Button>().interactable=true;
 			GunsButon[2].GetComponent<Button>().interactable=true;
@@ -198,6 +197,7 @@ public class GamePlayManager : MonoBehaviour {
 		}
 		if (Guns == 2) {
 			PlayerPrefs.SetInt("Gun",2);
+			GunSlected = Guns;
 			GunsButon[0].GetComponent<Button>().interactable=true;
 			GunsButon[1].GetComponent<Button>().interactable=false;
 			GunsButon[2].GetComponent<Button>().interactable=true;
@@ -208,6 +208,7 @@ public class GamePlayManager : MonoBehaviour {
 			if(PlayerPrefs.GetInt("UnlockLevel5")==5)
 			{
 			PlayerPrefs.SetInt("Gun",3);
+			GunSlected = Guns;
 			GunsButon[0].GetComponent<Button>().interactable=true;
 			GunsButon[1].GetComponent<Button>().interactable=true;
 			GunsButon[2].GetComponent<Button>().interactable=false;
@@ -218,6 +219,7 @@ public class GamePlayManager : MonoBehaviour {
 			if(PlayerPrefs.GetInt("UnlockLevel8")==8)
 			{
 			PlayerPrefs.SetInt("Gun",4);
+			GunSlected = Guns;
 			GunsButon[0].GetComponent<Button>().interactable=true;
 			GunsButon[1].GetComponent<Button>().interactable=true;
 			GunsButon[2].GetComponent<Button>().interactable=true;

@@ -101,8 +101,10 @@ public class JobTests {
 		s.Step ("Gun 4");
 		Assert.True (Chosen (m.GunsButon[3]) && !Chosen (m.GunsButon[0]));
 		s.Step ("Gun 3");
+		s.Step ("GamePlayScene");
 		Assert.True (Chosen (m.GunsButon[3]) && !Chosen (m.GunsButon[2]));
 		Assert.Equal (4, PlayerPrefs.GetInt ("Gun"));
+		Assert.Equal (4, PlayerPrefs.GetInt ("SlectedGun"));
 		s.Step ("Gun 2");
 		Assert.Equal (2, PlayerPrefs.GetInt ("Gun"));
 	}
