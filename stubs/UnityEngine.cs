@@ -18,7 +18,7 @@ namespace UnityEngine {
 		public Vector3 (float x, float y) : this (x, y, 0) { }
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y + z * z); } }
-		public Vector3 normalized { get { float m = magnitude; return m > 0 ? new Vector3 (x / m, y / m, z / m) : zero; } }
+		public Vector3 normalized { get { float m = magnitude; return new Vector3 (x / m, y / m, z / m); } }
 		public static implicit operator Vector2 (Vector3 v) { return new Vector2 (v.x, v.y); }
 	}
 
@@ -47,7 +47,7 @@ namespace UnityEngine {
 		public static GameObject Find (string name) { return live.Find (g => g.active && g.name == name); }
 		// Calls the named method, public or private, on every component, as Unity's messages do.
 		public void SendMessage (string methodName) {
-			foreach (Component component in components.ToList ()) {
+			foreach (Component component in components) {
 				MethodInfo method = component.GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 				if (method != null)
 					method.Invoke (component, null);
