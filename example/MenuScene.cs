@@ -85,7 +85,7 @@ public class MenuScene {
 		GameObject[] inner = m.LevelGunPlayPanel.active ? new[] { m.GunsPanel, m.LevelButtons1, m.LevelButtons2 } : new GameObject[0];
 		string shown = string.Join (" ", new[] { m.MainPlayPanel, m.SettingPanel, m.LevelGunPlayPanel, m.LoadingPanel }.Concat (inner).Where (g => g.active).Select (g => g.name));
 		string chosen = string.Join (", ", GameObject.live.Select (g => g.GetComponent<Button> ()).Where (b => b != null && !b.interactable).Select (b => b.gameObject.name));
-		string open = string.Join (" ", new[] { 1 }.Concat (m.LockButn.Where (l => !l.active).Select (l => int.Parse (l.name.Substring (5)))));
+		string open = string.Join (" ", new[] { 1 }.Concat (Enumerable.Range (2, 19).Where (n => !m.LockButn[n - 2].active)));
 		return string.Format (CultureInfo.InvariantCulture, "shown: {0} | chosen: {1} | open: {2} | volume {3} label {4} | back button {5} | stick {6:0.00} knob x {7:0.0}",
 			shown, chosen, open, menu.GetComponent<AudioSource> ().volume, m.SliderValue.text, m.SettingBackBtn.active ? "shown" : "hidden",
 			fire.Horizontal (), fire.transform.GetChild (0).GetComponent<Image> ().rectTransform.anchoredPosition.x);
